@@ -58,10 +58,10 @@ public class Whirlpool : MonoBehaviour
 
     void OnTriggerEnter(Collider c)
     {
-        var powerUp = c.transform.GetComponent<PowerUpBase>();
+        var powerUp = c.transform.GetComponentInParent<PowerUpBase>();
         if (powerUp != null)
         {
-            powerUp.Activate(IsPlayerOne);
+            StartCoroutine(powerUp.Activate(IsPlayerOne));
             return;
         }
 
