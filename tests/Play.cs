@@ -77,13 +77,12 @@ static class Play
     }
 
     /// <summary>
-    /// Player one's first ball cannon shoots a power-up placed in front of it.
+    /// Player one's first ball cannon shoots a power-up placed in front of it; returns the lines printed.
     /// </summary>
-    public static GameObject Hit(int index)
+    public static string Hit(int index)
     {
-        var powerUp = PowerUp(index, -10f, -5f);
-        Type("RightControl", "wait 0.5");
-        return powerUp;
+        PowerUp(index, -10f, -5f);
+        return Type("RightControl", "wait 0.5");
     }
 
     public static GameObject TheDuck
