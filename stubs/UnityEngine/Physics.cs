@@ -29,7 +29,7 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public float drag;
-        public float angularDrag = 0.05f;
+        const float angularDrag = 0.05f;
         public float mass = 1f;
         public bool isKinematic;
         public bool useGravity = true;
@@ -83,7 +83,7 @@ namespace UnityEngine
             get { return gameObject.GetComponentInParent<Rigidbody>(); }
         }
 
-        // World-space axis-aligned bounds; spheres also report their centre and radius.
+        // World-space axis-aligned bounds.
         internal abstract Vector3 Min { get; }
         internal abstract Vector3 Max { get; }
 
@@ -209,14 +209,12 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject { get; internal set; }
-        public Collider collider { get; internal set; }
         public Vector3 relativeVelocity { get; internal set; }
     }
 
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
         public Collider collider { get; internal set; }
 
         // The Rigidbody's transform where there is one, else the collider's.
@@ -249,7 +247,7 @@ namespace UnityEngine
                 if (distance.HasValue && distance.Value <= best)
                 {
                     best = distance.Value;
-                    hitInfo = new RaycastHit { point = origin + dir * best, distance = best, collider = collider };
+                    hitInfo = new RaycastHit { point = origin + dir * best, collider = collider };
                 }
             }
             return hitInfo.collider != null;
@@ -315,7 +313,7 @@ namespace UnityEngine
         {
             Rigidbody a = self.attachedRigidbody, b = other.attachedRigidbody;
             var velocity = (b != null ? b.velocity : Vector3.zero) - (a != null ? a.velocity : Vector3.zero);
-            return new Collision { gameObject = other.gameObject, collider = other, relativeVelocity = velocity };
+            return new Collision { gameObject = other.gameObject, relativeVelocity = velocity };
         }
 
         // To the collider's object and to its Rigidbody's object, while active.
