@@ -170,7 +170,7 @@ public static class Scenes
     {
         var water = Make("Water", null, 0f, -1f, 0f);
         water.layer = WaterLayer;
-        Box(water, 40f, 2f, 30f, true);
+        Box(water, 100f, 2f, 100f, true);
 
         var splash = Host.Prefab("Splash");
         splash.AddComponent<ParticleSystem>().duration = 2f;
