@@ -100,7 +100,6 @@ namespace UnityEngine
             }
 
             copy.name = original.name + "(Clone)";
-            copy.sceneName = Host.ActiveScene;
             copy.transform.SetParent(parent, false);
             if (position.HasValue)
             {
