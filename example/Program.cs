@@ -92,16 +92,12 @@ public static class Program
             string.Join(", ", Host.TakeSounds()));
     }
 
+    // Every object of that name, one line each.
     static string Show(string name)
     {
-        var target = Host.Find(name);
-        if (target == null)
-        {
-            return "no object named " + name;
-        }
-        var text = target.GetComponent<Text>();
-        return string.Format("{0}: {1}, position {2}, rotation {3}, scale {4}{5}", name,
+        var found = Host.FindAll(name).Select(target => string.Format("{0}: {1}, position {2}, rotation {3}, scale {4}{5}", name,
             target.activeInHierarchy ? "active" : "inactive", target.transform.position, target.transform.eulerAngles,
-            target.transform.localScale, text != null ? ", text \"" + text.text + "\"" : string.Empty);
+            target.transform.localScale, target.GetComponent<Text>() != null ? ", text \"" + target.GetComponent<Text>().text + "\"" : string.Empty));
+        return found.Any() ? string.Join("\n", found) : "no object named " + name;
     }
 }
