@@ -257,6 +257,7 @@ public static class Scenes
             var keeper = Make(isPlayerOne ? "Goal Keeper P1" : "Goal Keeper P2", null, 0f, 0f, 10.5f * side);
             keeper.transform.rotation = Quaternion.Euler(0f, isPlayerOne ? 0f : 180f, 0f);
             keeper.AddComponent<GoalKeeper>().IsPlayerOne = isPlayerOne;
+            Body(keeper, 2f).mass = 3f;
             var penguin = Make("Penguin", keeper.transform);
             Sphere(penguin, 0.5f, false);
             penguin.AddComponent<Quack>();
@@ -417,7 +418,7 @@ public static class Scenes
             follow.theDuck = duck;
         }
 
-        movement.cannon = Make("Cannon", duck.transform, 0f, 0.25f, 0.8f).AddComponent<Cannon>();
+        movement.cannon = Make("Cannon", duck.transform, 0f, 0f, 0.8f).AddComponent<Cannon>();
         movement.cannon.IsPlayerOne = isPlayerOne;
         movement.cannon.CannonBallPrefab = cannonBall;
         movement.cannon.Nozzle = movement.cannon.transform;
@@ -434,7 +435,7 @@ public static class Scenes
         Box(cube, 1f, 1f, 1f, false);
         cube.AddComponent<Cube>();
         var character = Make("Character", null, 0f, 2f, 0f);
-        Body(character, 0f, true);
+        Body(character, 0f).useGravity = true;
         Box(character, 1f, 1f, 1f, false);
         character.AddComponent<Character>();
     }

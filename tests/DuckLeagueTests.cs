@@ -45,9 +45,17 @@ public class DuckLeagueTests
         DuckLeague();
         var camera = Object.FindObjectsOfType<CameraReleaseAndFollow>().First(c => c.IsPlayerOne).transform;
         Assert.Null(camera.parent);
-        Type("hold UpArrow 1", "wait 1");
+        Type("hold UpArrow 1", "wait 3");
         var duck = Part("Player 1");
         Assert.True((camera.position - duck.TransformPoint(new Vector3(0f, 3f, -5f))).magnitude < 0.5f);
+    }
+
+    [Fact]
+    public void DrivingPushesTheBallIntoTheGoal()
+    {
+        DuckLeague();
+        Type("axis LeftTriggerP1 1 0.3", "hold UpArrow 1", "axis LeftTriggerP1 1 1", "hold UpArrow 1");
+        Assert.Contains("score=1-0", Type("wait 2"));
     }
 
     [Fact]
@@ -119,5 +127,18 @@ public class HelperTests
         Assert.Contains(landscape, c => c.position.y > 0.1f);
         Type("wait 1");
         Assert.All(landscape, c => Assert.Equal(0f, c.position.y));
+    }
+
+    [Fact]
+    public void CharacterFallsOntoTheCubesAndLandsBackAfterAJump()
+    {
+        Open(true);
+        var character = Part("Character");
+        Type("wait 2");
+        Assert.Equal(1f, character.position.y, 2);
+        Type("UpArrow", "wait 0.3");
+        Assert.True(character.position.y > 1.5f);
+        Type("wait 2");
+        Assert.Equal(1f, character.position.y, 2);
     }
 }

@@ -89,6 +89,14 @@ public class FuscannonTests
     }
 
     [Fact]
+    public void CannonBallKnocksTheDuck()
+    {
+        Fuscannon();
+        Type("Delete", "Delete", "hold RightArrow 0.2", "RightControl", "wait 1");
+        Assert.True(TheDuck.transform.position.z > 1f);
+    }
+
+    [Fact]
     public void WaterCannonPushesTheDuckWhileHeld()
     {
         Fuscannon();
@@ -234,6 +242,16 @@ public class FuscannonTests
         Part("Goal Keeper P1").position = new Vector3(2f, 0f, -10.5f);
         Type("wait 2.5");
         Assert.Equal(new Vector3(0f, 0f, -10.5f), Part("Goal Keeper P1").position);
+    }
+
+    [Fact]
+    public void KeeperKnockedByABallDriftsBack()
+    {
+        Fuscannon();
+        Assert.Contains("PenguinSound", Type("Delete", "Delete", "hold RightArrow 0.1", "RightControl", "wait 1"));
+        Assert.True(Part("Goal Keeper P2").position.z > 10.6f);
+        Type("wait 4");
+        Assert.True((Part("Goal Keeper P2").position - new Vector3(0f, 0f, 10.5f)).magnitude < 0.01f);
     }
 
     [Fact]

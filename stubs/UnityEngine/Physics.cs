@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, which cannot run here: plain rigid bodies, axis-aligned overlaps
-// and raycasts. There is no collision response.
+// and raycasts, and solid pairs pushed apart without bounce.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -104,10 +104,7 @@ namespace UnityEngine
                 a = b;
                 b = t;
             }
-            var closest = b.radius >= 0f ? b.center : new Vector3(
-                Mathf.Clamp(a.center.x, b.min.x, b.max.x),
-                Mathf.Clamp(a.center.y, b.min.y, b.max.y),
-                Mathf.Clamp(a.center.z, b.min.z, b.max.z));
+            var closest = b.radius >= 0f ? b.center : b.Nearest(a.center);
             float reach = a.radius + Math.Max(b.radius, 0f);
             return (closest - a.center).sqrMagnitude <= reach * reach;
         }
@@ -204,6 +201,12 @@ namespace UnityEngine
             var sphere = c as SphereCollider;
             radius = sphere != null ? sphere.WorldRadius : -1f;
         }
+
+        // The point of these bounds nearest to the given one.
+        internal Vector3 Nearest(Vector3 point)
+        {
+            return new Vector3(Mathf.Clamp(point.x, min.x, max.x), Mathf.Clamp(point.y, min.y, max.y), Mathf.Clamp(point.z, min.z, max.z));
+        }
     }
 
     public class Collision
@@ -230,7 +233,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
+        static List<Tuple<Collider, Collider>> touching = new List<Tuple<Collider, Collider>>();
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
         {
@@ -263,7 +266,8 @@ namespace UnityEngine
             touching.Clear();
         }
 
-        // Moves the bodies, then sends enter and exit messages for pairs that began or ended overlapping.
+        // Moves the bodies, pushes apart the solid pairs that overlap, then sends enter and exit
+        // messages for pairs that began or ended overlapping, with the speeds from before the push.
         internal static void Step(float dt)
         {
             foreach (var body in Host.LiveObjects().SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
@@ -272,7 +276,7 @@ namespace UnityEngine
             }
 
             var shapes = Colliders().Select(c => new Shape(c)).ToList();
-            var now = new HashSet<Tuple<Collider, Collider>>();
+            var now = new List<Tuple<Collider, Collider>>();
             for (int i = 0; i < shapes.Count; i++)
             {
                 for (int j = i + 1; j < shapes.Count; j++)
@@ -285,7 +289,16 @@ namespace UnityEngine
                 }
             }
 
-            foreach (var pair in now.Where(p => !touching.Contains(p)).ToList())
+            // Lists keep the order of the colliders, so that every run pushes and sends alike.
+            HashSet<Tuple<Collider, Collider>> before = new HashSet<Tuple<Collider, Collider>>(touching), after = new HashSet<Tuple<Collider, Collider>>(now);
+            var solid = now.Where(p => !p.Item1.isTrigger && !p.Item2.isTrigger).ToList();
+            var hits = solid.Where(p => !before.Contains(p)).ToDictionary(p => p, p => Tuple.Create(Hit(p.Item1, p.Item2), Hit(p.Item2, p.Item1)));
+            foreach (var pair in solid)
+            {
+                Separate(new Shape(pair.Item1), new Shape(pair.Item2));
+            }
+
+            foreach (var pair in now.Where(p => !before.Contains(p)).ToList())
             {
                 if (pair.Item1.isTrigger || pair.Item2.isTrigger)
                 {
@@ -294,11 +307,11 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Send(pair.Item1, "OnCollisionEnter", Hit(pair.Item1, pair.Item2));
-                    Send(pair.Item2, "OnCollisionEnter", Hit(pair.Item2, pair.Item1));
+                    Send(pair.Item1, "OnCollisionEnter", hits[pair].Item1);
+                    Send(pair.Item2, "OnCollisionEnter", hits[pair].Item2);
                 }
             }
-            foreach (var pair in touching.Where(p => !now.Contains(p) && p.Item1 && p.Item2).ToList())
+            foreach (var pair in touching.Where(p => !after.Contains(p) && p.Item1 && p.Item2).ToList())
             {
                 if (pair.Item1.isTrigger || pair.Item2.isTrigger)
                 {
@@ -307,6 +320,69 @@ namespace UnityEngine
                 }
             }
             touching = now;
+        }
+
+        // Pushes the pair apart along its normal and takes away the speed at which they approach
+        // along it, each body by its share of the inverse mass; kinematic or missing bodies stay.
+        static void Separate(Shape a, Shape b)
+        {
+            float wa = Weight(a.body), wb = Weight(b.body);
+            Vector3 normal;
+            float depth = Contact(a, b, out normal);
+            if (wa + wb <= 0f || depth <= 0f)
+            {
+                return;
+            }
+            var velocityA = a.body != null ? a.body.velocity : Vector3.zero;
+            var velocityB = b.body != null ? b.body.velocity : Vector3.zero;
+            float approach = Math.Max(0f, Vector3.Dot(velocityA - velocityB, normal));
+            if (wa > 0f)
+            {
+                a.body.position = a.body.position - normal * (depth * wa / (wa + wb));
+                a.body.velocity = velocityA - normal * (approach * wa / (wa + wb));
+            }
+            if (wb > 0f)
+            {
+                b.body.position = b.body.position + normal * (depth * wb / (wa + wb));
+                b.body.velocity = velocityB + normal * (approach * wb / (wa + wb));
+            }
+        }
+
+        static float Weight(Rigidbody body)
+        {
+            return body != null && !body.isKinematic ? 1f / body.mass : 0f;
+        }
+
+        // How deep the pair overlaps, and the normal from a to b: the centre line for two spheres,
+        // from a box's nearest point to a sphere's centre, else the bounds' axis of least overlap.
+        static float Contact(Shape a, Shape b, out Vector3 normal)
+        {
+            if (a.radius >= 0f && b.radius < 0f)
+            {
+                float depth = Contact(b, a, out normal);
+                normal = -normal;
+                return depth;
+            }
+            if (b.radius >= 0f)
+            {
+                var line = b.center - (a.radius >= 0f ? a.center : a.Nearest(b.center));
+                if (line.magnitude > 1e-5f)
+                {
+                    normal = line.normalized;
+                    return b.radius + Math.Max(a.radius, 0f) - line.magnitude;
+                }
+            }
+            float[] overlap =
+            {
+                Math.Min(a.max.x, b.max.x) - Math.Max(a.min.x, b.min.x),
+                Math.Min(a.max.y, b.max.y) - Math.Max(a.min.y, b.min.y),
+                Math.Min(a.max.z, b.max.z) - Math.Max(a.min.z, b.min.z)
+            };
+            int axis = Array.IndexOf(overlap, overlap.Min());
+            var toB = b.center - a.center;
+            float sign = (axis == 0 ? toB.x : axis == 1 ? toB.y : toB.z) < 0f ? -1f : 1f;
+            normal = new Vector3(axis == 0 ? sign : 0f, axis == 1 ? sign : 0f, axis == 2 ? sign : 0f);
+            return overlap[axis];
         }
 
         static Collision Hit(Collider self, Collider other)
