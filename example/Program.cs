@@ -95,10 +95,15 @@ public static class Program
     // Every object of that name, one line each.
     static string Show(string name)
     {
-        var found = Host.FindAll(name).Select(target => string.Format("{0}: {1}, position {2}, rotation {3}, scale {4}{5}{6}", name,
-            target.activeInHierarchy ? "active" : "inactive", target.transform.position, target.transform.eulerAngles,
-            target.transform.localScale, target.GetComponent<Text>() != null ? ", text \"" + target.GetComponent<Text>().text + "\"" : string.Empty,
-            target.GetComponent<Image>() != null && target.GetComponent<Image>().sprite != null ? ", sprite " + target.GetComponent<Image>().sprite.name : string.Empty));
+        var found = Host.FindAll(name).Select(target =>
+        {
+            var text = target.GetComponent<Text>();
+            var image = target.GetComponent<Image>();
+            return string.Format("{0}: {1}, position {2}, rotation {3}, scale {4}{5}{6}", name,
+                target.activeInHierarchy ? "active" : "inactive", target.transform.position, target.transform.eulerAngles,
+                target.transform.localScale, text != null ? ", text \"" + text.text + "\"" : string.Empty,
+                image != null && image.sprite != null ? ", sprite " + image.sprite.name : string.Empty);
+        });
         return found.Any() ? string.Join("\n", found) : "no object named " + name;
     }
 }

@@ -87,26 +87,14 @@ namespace UnityEngine
         internal abstract Vector3 Min { get; }
         internal abstract Vector3 Max { get; }
 
-        // Spheres test their centre's distance; any other pair overlaps where the bounds do.
+        // The bounds first, which cheaply rule out most pairs; then the shapes themselves.
         internal static bool Overlap(Shape a, Shape b)
         {
             if (a.min.x > b.max.x || b.min.x > a.max.x || a.min.y > b.max.y || b.min.y > a.max.y || a.min.z > b.max.z || b.min.z > a.max.z)
             {
                 return false;
             }
-            if (a.radius < 0f)
-            {
-                if (b.radius < 0f)
-                {
-                    return true;
-                }
-                var t = a;
-                a = b;
-                b = t;
-            }
-            var closest = b.radius >= 0f ? b.center : b.Nearest(a.center);
-            float reach = a.radius + Math.Max(b.radius, 0f);
-            return (closest - a.center).sqrMagnitude <= reach * reach;
+            return Physics.Contact(a, b, out _) >= 0f;
         }
 
         // Distance along a normalised ray to where it enters the shape; none if it starts inside.
@@ -291,15 +279,16 @@ namespace UnityEngine
 
             // Lists keep the order of the colliders, so that every run pushes and sends alike.
             HashSet<Tuple<Collider, Collider>> before = new HashSet<Tuple<Collider, Collider>>(touching), after = new HashSet<Tuple<Collider, Collider>>(now);
-            var solid = now.Where(p => !p.Item1.isTrigger && !p.Item2.isTrigger).ToList();
-            var hits = solid.Where(p => !before.Contains(p)).ToDictionary(p => p, p => Tuple.Create(Hit(p.Item1, p.Item2), Hit(p.Item2, p.Item1)));
-            foreach (var pair in solid)
+            var entered = now.Where(p => !before.Contains(p)).ToList();
+            var hits = entered.Select(p => Tuple.Create(Hit(p.Item1, p.Item2), Hit(p.Item2, p.Item1))).ToList();
+            foreach (var pair in now.Where(p => !p.Item1.isTrigger && !p.Item2.isTrigger))
             {
                 Separate(new Shape(pair.Item1), new Shape(pair.Item2));
             }
 
-            foreach (var pair in now.Where(p => !before.Contains(p)).ToList())
+            for (int k = 0; k < entered.Count; k++)
             {
+                var pair = entered[k];
                 if (pair.Item1.isTrigger || pair.Item2.isTrigger)
                 {
                     Send(pair.Item1, "OnTriggerEnter", pair.Item2);
@@ -307,8 +296,8 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Send(pair.Item1, "OnCollisionEnter", hits[pair].Item1);
-                    Send(pair.Item2, "OnCollisionEnter", hits[pair].Item2);
+                    Send(pair.Item1, "OnCollisionEnter", hits[k].Item1);
+                    Send(pair.Item2, "OnCollisionEnter", hits[k].Item2);
                 }
             }
             foreach (var pair in touching.Where(p => !after.Contains(p) && p.Item1 && p.Item2).ToList())
@@ -333,8 +322,7 @@ namespace UnityEngine
             {
                 return;
             }
-            var velocityA = a.body != null ? a.body.velocity : Vector3.zero;
-            var velocityB = b.body != null ? b.body.velocity : Vector3.zero;
+            Vector3 velocityA = Velocity(a.body), velocityB = Velocity(b.body);
             float approach = Math.Max(0f, Vector3.Dot(velocityA - velocityB, normal));
             if (wa > 0f)
             {
@@ -348,14 +336,19 @@ namespace UnityEngine
             }
         }
 
+        static Vector3 Velocity(Rigidbody body)
+        {
+            return body != null ? body.velocity : Vector3.zero;
+        }
+
         static float Weight(Rigidbody body)
         {
             return body != null && !body.isKinematic ? 1f / body.mass : 0f;
         }
 
-        // How deep the pair overlaps, and the normal from a to b: the centre line for two spheres,
+        // How deep the pair overlaps (below zero where it does not), and the normal from a to b: the centre line for two spheres,
         // from a box's nearest point to a sphere's centre, else the bounds' axis of least overlap.
-        static float Contact(Shape a, Shape b, out Vector3 normal)
+        internal static float Contact(Shape a, Shape b, out Vector3 normal)
         {
             if (a.radius >= 0f && b.radius < 0f)
             {
@@ -387,8 +380,7 @@ namespace UnityEngine
 
         static Collision Hit(Collider self, Collider other)
         {
-            Rigidbody a = self.attachedRigidbody, b = other.attachedRigidbody;
-            var velocity = (b != null ? b.velocity : Vector3.zero) - (a != null ? a.velocity : Vector3.zero);
+            var velocity = Velocity(other.attachedRigidbody) - Velocity(self.attachedRigidbody);
             return new Collision { gameObject = other.gameObject, relativeVelocity = velocity };
         }
 
