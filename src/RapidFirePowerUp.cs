@@ -31,8 +31,9 @@ public class RapidFirePowerUp : PowerUpBase
             ActivateRapidFire(_isPlayerOne, true);
         }
 
-        // Keeps forcing the flag off during the wind-down before the object is destroyed.
-        if (IsPowerDeactivated)
+        // Keeps forcing the flag off during the wind-down before the object is destroyed, until a
+        // new power-up appears and may set it again.
+        if (IsPowerDeactivated && !PowerUpsGameObject.GetComponent<PowerUps>().IsPowerUpOnScreen)
         {
             ActivateRapidFire(_isPlayerOne, false);
         }

@@ -22,6 +22,7 @@ public class ScreenBase : MonoBehaviour
     public void FadeIn()
     {
         gameObject.SetActive(true);
+        enabled = true;
         // A single loaded scene means no game scene is running, so the UI camera must provide the
         // listener.
         if (SceneManager.sceneCount == 1)
@@ -93,7 +94,9 @@ public class ScreenBase : MonoBehaviour
             }
         }
 
-        // Deactivated after the 1 s fade; until then the object's own Update keeps reading input.
+        // Deactivated after the 1 s fade; its own Update stops at once, so a second press is not
+        // read during the fade.
+        enabled = false;
         StartCoroutine(Deactivate());
     }
 

@@ -29,14 +29,14 @@ public class Whirlpool : MonoBehaviour
         }
 
         // Duration counts down in seconds. When it runs out the particles stop and the pull ends,
-        // and the component is destroyed five seconds later.
+        // and the whirlpool is destroyed five seconds later.
         Duration -= Time.deltaTime;
 
         if (Duration < 0f)
         {
             Particles.Stop();
 
-            Destroy(this, 5f);
+            Destroy(gameObject, 5f);
 
             _isDestroyRequested = true;
             return;

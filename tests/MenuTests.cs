@@ -111,7 +111,11 @@ public class MenuTests
         Assert.Equal("5", Get<Text>("ResultsScreen/Player1ScoreText").text);
         Assert.True(Part("ResultsScreen/CannonsImage").gameObject.activeSelf);
         Assert.False(Part("ResultsScreen/DucksImage").gameObject.activeSelf);
+        Type("Return", "wait 0.5");
+        var duck = TheDuck;
+        // A second press during the fade-out loads nothing again.
         Assert.Contains("arenas=[Waves-Lorveza] score=0-0", Type("Return", "wait 1"));
+        Assert.Same(duck, TheDuck);
     }
 
     [Fact]
