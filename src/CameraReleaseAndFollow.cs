@@ -9,7 +9,7 @@ public class CameraReleaseAndFollow : MonoBehaviour
     public GameObject theBall;
     public GameObject theDuck;
     Vector3 LocalSpaceOffset;
-    Vector3 WorldSpaceOfset;
+    Vector3 WorldSpaceOffset;
 
     public bool IsPlayerOne = true;
     public string PlayerNumber = string.Empty;
@@ -32,7 +32,7 @@ public class CameraReleaseAndFollow : MonoBehaviour
 
         // Offset in the duck's own space, so the camera swings round behind the duck as it turns.
         LocalSpaceOffset = theDuck.transform.InverseTransformPoint(transform.position);
-        WorldSpaceOfset = transform.position - theDuck.transform.position;
+        WorldSpaceOffset = transform.position - theDuck.transform.position;
     }
 
     void Update()

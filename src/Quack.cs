@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class Quack : MonoBehaviour
 {
-    GameObject SqueakSingle;
+    GameObject PenguinSound;
     void Start()
     {
-        SqueakSingle = GameObject.Find("PenguinSound");
+        PenguinSound = GameObject.Find("PenguinSound");
     }
 
     
@@ -23,7 +23,7 @@ public class Quack : MonoBehaviour
         // Only impacts faster than 10 units per second make a sound.
         if (col.relativeVelocity.magnitude > 10f)
         {
-            SqueakSingle.GetComponent<AudioSource>().Play();
+            PenguinSound.GetComponent<AudioSource>().Play();
         }
     }
 }

@@ -38,9 +38,9 @@ public class WhirlpoolCannon : CannonBarrelBase
                 // The whirlpool is spawned where the aim ray meets the water layer, with its
                 // height set to zero.
                 var whirlpoolEmissionPoint = hit.point.TrimY();
-                var gameObject = Instantiate(WhirlpoolPrefab, whirlpoolEmissionPoint, Quaternion.identity);
-                gameObject.GetComponent<Whirlpool>().IsPlayerOne = IsPlayerOne;
-                gameObject.name = "Whirlpool";
+                var whirlpool = Instantiate(WhirlpoolPrefab, whirlpoolEmissionPoint, Quaternion.identity);
+                whirlpool.GetComponent<Whirlpool>().IsPlayerOne = IsPlayerOne;
+                whirlpool.name = "Whirlpool";
 
                 Laser.SetPosition(0, Nozzle.position);
                 Laser.SetPosition(1, whirlpoolEmissionPoint);
