@@ -93,7 +93,7 @@ public class Character : MonoBehaviour
         // Starts at 1, so 19 cubes are made at x = 1..19; the template cube stays where it is.
         for (int i = 1; i < CubesCreated; i++)
         {
-            C = (GameObject)Instantiate(CubeGameObject, new Vector3(i, 0, 0), Quaternion.identity);
+            C = Instantiate(CubeGameObject, new Vector3(i, 0, 0), Quaternion.identity);
             // Renamed so the collision check by name recognises clones.
             C.name = "Cube";
             C.transform.parent = LandscapeGameObject.transform;

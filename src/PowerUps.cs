@@ -33,7 +33,7 @@ public class PowerUps : MonoBehaviour
                 // Integer ranges exclude the max, so x is -8..7 and z is -6..5.
                 int x = UnityEngine.Random.Range(-8, 8);
                 int z = UnityEngine.Random.Range(-6, 6);
-                GameObject g = (GameObject)Instantiate(PossiblePowerUps[UnityEngine.Random.Range(0, PossiblePowerUps.Length)], new Vector3(x, 0.5f, z), Quaternion.identity);
+                GameObject g = Instantiate(PossiblePowerUps[UnityEngine.Random.Range(0, PossiblePowerUps.Length)], new Vector3(x, 0.5f, z), Quaternion.identity);
                 g.transform.parent = PowerUpsGameObject.transform;
                 // Stays true until other code clears it, so no second power-up spawns meanwhile.
                 IsPowerUpOnScreen = true;
