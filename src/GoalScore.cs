@@ -90,7 +90,7 @@ public class GoalScore : MonoBehaviour {
             GoalScored = false;
 
             // Uses equality, so the results only appear when the score reaches the limit exactly.
-            if((MainGame.GameMode == 0 && score == MainGame.FUSCANNON_MAX_SCORE) || (MainGame.GameMode == 1 && score == MainGame.DUCK_LEAGUE_MAX_SCORE))
+            if((MainGame.GameMode == GameMode.Fuscannon && score == MainGame.FUSCANNON_MAX_SCORE) || (MainGame.GameMode == GameMode.DuckLeague && score == MainGame.DUCK_LEAGUE_MAX_SCORE))
             {
                 MainGame.ShowResultsScreen();
                 winnerSound.GetComponent<AudioSource>().Play();
