@@ -360,16 +360,6 @@ public static class Scenes
         reset.LeftGoal = leftGoal.gameObject;
         reset.RightGoal = rightGoal.gameObject;
 
-        reset.Player1 = Ducky("Player 1", true, 3f, 0f, ball, leftGoal, rightGoal, cannonBall);
-        reset.Player1AI1 = Ducky("Player 1 AI 1", true, 6f, -3f, ball, leftGoal, rightGoal, cannonBall);
-        reset.Player1AI2 = Ducky("Player 1 AI 2", true, 6f, 3f, ball, leftGoal, rightGoal, cannonBall);
-        reset.Player1AI3 = Ducky("Player 1 AI 3", true, 9f, -3f, ball, leftGoal, rightGoal, cannonBall);
-        reset.Player1AI4 = Ducky("Player 1 AI 4", true, 9f, 3f, ball, leftGoal, rightGoal, cannonBall);
-        reset.Player2 = Ducky("Player 2", false, -3f, 0f, ball, rightGoal, leftGoal, cannonBall);
-        reset.Player2AI1 = Ducky("Player 2 AI 1", false, -6f, -3f, ball, rightGoal, leftGoal, cannonBall);
-        reset.Player2AI2 = Ducky("Player 2 AI 2", false, -6f, 3f, ball, rightGoal, leftGoal, cannonBall);
-        reset.Player2AI3 = Ducky("Player 2 AI 3", false, -9f, -3f, ball, rightGoal, leftGoal, cannonBall);
-        reset.Player2AI4 = Ducky("Player 2 AI 4", false, -9f, 3f, ball, rightGoal, leftGoal, cannonBall);
         reset.Player1SpawnPoint = Make("Player 1 Spawn", null, 3f, 0f, 0f);
         reset.Player1AI1SpawnPoint = Make("Player 1 AI 1 Spawn", null, 6f, 0f, -3f);
         reset.Player1AI2SpawnPoint = Make("Player 1 AI 2 Spawn", null, 6f, 0f, 3f);
@@ -380,6 +370,16 @@ public static class Scenes
         reset.Player2AI2SpawnPoint = Make("Player 2 AI 2 Spawn", null, -6f, 0f, 3f);
         reset.Player2AI3SpawnPoint = Make("Player 2 AI 3 Spawn", null, -9f, 0f, -3f);
         reset.Player2AI4SpawnPoint = Make("Player 2 AI 4 Spawn", null, -9f, 0f, 3f);
+        reset.Player1 = Ducky("Player 1", true, reset.Player1SpawnPoint, ball, leftGoal, rightGoal, cannonBall);
+        reset.Player1AI1 = Ducky("Player 1 AI 1", true, reset.Player1AI1SpawnPoint, ball, leftGoal, rightGoal, cannonBall);
+        reset.Player1AI2 = Ducky("Player 1 AI 2", true, reset.Player1AI2SpawnPoint, ball, leftGoal, rightGoal, cannonBall);
+        reset.Player1AI3 = Ducky("Player 1 AI 3", true, reset.Player1AI3SpawnPoint, ball, leftGoal, rightGoal, cannonBall);
+        reset.Player1AI4 = Ducky("Player 1 AI 4", true, reset.Player1AI4SpawnPoint, ball, leftGoal, rightGoal, cannonBall);
+        reset.Player2 = Ducky("Player 2", false, reset.Player2SpawnPoint, ball, rightGoal, leftGoal, cannonBall);
+        reset.Player2AI1 = Ducky("Player 2 AI 1", false, reset.Player2AI1SpawnPoint, ball, rightGoal, leftGoal, cannonBall);
+        reset.Player2AI2 = Ducky("Player 2 AI 2", false, reset.Player2AI2SpawnPoint, ball, rightGoal, leftGoal, cannonBall);
+        reset.Player2AI3 = Ducky("Player 2 AI 3", false, reset.Player2AI3SpawnPoint, ball, rightGoal, leftGoal, cannonBall);
+        reset.Player2AI4 = Ducky("Player 2 AI 4", false, reset.Player2AI4SpawnPoint, ball, rightGoal, leftGoal, cannonBall);
 
         var plunger = Make("Plunger", null, 3f, 10f, 4f);
         Body(plunger, 0f);
@@ -392,11 +392,12 @@ public static class Scenes
         shadow.Rotation = false;
     }
 
-    // A team duck facing the goal it attacks, with its camera and cannon; the names without "AI"
-    // are driven by a player.
-    static GameObject Ducky(string name, bool isPlayerOne, float x, float z, GameObject ball, GoalScore enemyGoal, GoalScore ownGoal, GameObject cannonBall)
+    // A team duck on its spawn point facing the goal it attacks, with its camera and cannon; the
+    // names without "AI" are driven by a player.
+    static GameObject Ducky(string name, bool isPlayerOne, GameObject spawnPoint, GameObject ball, GoalScore enemyGoal, GoalScore ownGoal, GameObject cannonBall)
     {
-        var duck = Make(name, null, x, 0f, z);
+        var duck = Make(name);
+        duck.transform.position = spawnPoint.transform.position;
         duck.transform.LookAt(enemyGoal.transform);
         Body(duck, 1f);
         Sphere(duck, 0.5f, false);
